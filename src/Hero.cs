@@ -114,7 +114,7 @@ public class Hero : MonoBehaviour
         }
     }
 
-    private void OneDestroy()
+    private void OnDestroy()
     {
         obj = null;
     }

@@ -73,6 +73,7 @@ public class GameTests
                 yield return "";
             }
             Assert.Null(GameObject.Find("Hero"));
+            Assert.Null(Hero.obj);
         }
     }
 
