@@ -170,7 +170,7 @@ public static class Time { public static float deltaTime => 0.02f; }
 
 public static class Application { public static void Quit() => Player.quit = true; }
 
-public class HeaderAttribute(string header) : Attribute { public string header = header; }
+public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 
 public class SerializeField : Attribute { }
 
@@ -192,8 +192,7 @@ public static class Player
             (Input.down, Input.held) = (held.Except(Input.held).ToHashSet(), held);
             if (pending >= 0)
             {
-                Send("OnDestroy");
-                objects.Clear();
+                objects.ToList().ForEach(Remove);
                 destroys.Clear();
                 touching.Clear();
                 (scene, pending) = (pending, -1);
