@@ -43,7 +43,7 @@ public class Hero : MonoBehaviour
 
         // Only colliders on GroundLayer count as ground. The circle sweeps down from the pivot by
         // up to GroundRayDist.
-        IsGrounded = (bool)Physics2D.CircleCast(transform.position, radius, Vector3.down, GroundRayDist, GroundLayer);
+        IsGrounded = Physics2D.CircleCast(transform.position, radius, Vector3.down, GroundRayDist, GroundLayer);
         
         // Salto
         if (Input.GetKeyDown(KeyCode.Space))
@@ -71,7 +71,7 @@ public class Hero : MonoBehaviour
 
     public void Rebote()
     {
-        rb.velocity = new Vector4(rb.velocity.x, velocidadRebote);
+        rb.velocity = new Vector2(rb.velocity.x, velocidadRebote);
     }
 
     //funcion saltar
