@@ -106,12 +106,6 @@ public struct Vector3(float x, float y, float z)
     public static Vector3 down => new(0, -1, 0);
 }
 
-public struct Vector4(float x, float y)
-{
-    public float x = x, y = y;
-    public static implicit operator Vector2(Vector4 v) => new(v.x, v.y);
-}
-
 public static class Mathf
 {
     public static float Abs(float f) => MathF.Abs(f);
